@@ -27,6 +27,7 @@ public class BreakAwayFromPersecution : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        UpdateTarget();
         if (target)
         {
             GetComponent<RCC_AICarController>().target = target;

@@ -13,8 +13,8 @@ public class FireQuestHelper : MonoBehaviour
 
     private void OnTriggerExit(Collider col)
     {
-        // Looks up the AIChar on the root, since the collider may sit on a child.
-        var ai = col.transform.root.GetComponent<AIChar>();
+        // Looks up the AIChar from the collider upward, since the collider may sit on a child.
+        var ai = col.GetComponentInParent<AIChar>();
         if (ai && npcs.Contains(ai))
         {
             RemoveNPC(ai);

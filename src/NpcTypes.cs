@@ -1,0 +1,7 @@
+public static class NpcTypes
+{
+    public enum NpcType
+    {
+        footPassangers
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Where a notification shows and how large.
+/// </summary>
+public enum UINotificationParameters
+{
+    TopSmall
+}
