@@ -32,10 +32,11 @@ public class GTAQuestSystem : MonoBehaviour
 
     void StartQuest()
     {
-        if (GetProgerss() < quests.Length)
+        int progress = GetProgerss();
+        if (progress < quests.Length)
         {
             questEnded = false;
-            curQuest = Instantiate(quests[GetProgerss()]);
+            curQuest = Instantiate(quests[progress]);
         }
     }
 
