@@ -48,13 +48,16 @@ public class CatSceneLife : MonoBehaviour
         // timeLife is not negative.
         if (timeLife >= 0)
         {
-            GameMenu.Instance.userPanel.gameObject.SetActive(true);
+            if (GameMenu.Instance)
+            {
+                GameMenu.Instance.userPanel.gameObject.SetActive(true);
+            }
             GameObject.Find("MMusic").GetComponent<AudioSource>().enabled = true;
-            if (GetComponentInChildren<PlayerPosMarker>())
+            if (QuestSystem.inst && GetComponentInChildren<PlayerPosMarker>())
             {
                 QuestSystem.inst.PlayerSwitchOnInPos(GetComponentInChildren<PlayerPosMarker>().transform);
             }
-            else
+            else if (QuestSystem.inst)
             {
                 QuestSystem.inst.PlayerSwitchOnInPos(null);
             }

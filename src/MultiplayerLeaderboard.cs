@@ -28,9 +28,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
         int startPos = 100;
 
         List<Multiplayer.User> lst = Multiplayer.Users.Instance.currentUsers;
-        // The rows around the player read lst[pos - 2] through lst[pos + 2], so pos must be
-        // between 2 and 97 when the list holds 100 entries. Any other value throws
-        // ArgumentOutOfRangeException partway through, after some rows are already attached.
+        // The rows around the player read lst[pos - 2] through lst[pos + 2]; a row whose index
+        // falls outside the list is left out.
         int pos = Multiplayer.Users.Instance.GetCurrentPositionRealPlayer();
         string nickiRealUser = Multiplayer.Users.NickNameRealUser;
         int scoreRealUser = Multiplayer.Users.ScoreRealUser;
@@ -188,6 +187,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
             Debug.LogError("[MultiplayerPanel] Missing prefab");
         }
 
+        if (pos + 2 < lst.Count)
+        {
               GameObject rowGMO5 = Object.Instantiate(prefab) as GameObject;
 
               if (prefab != null)
@@ -225,41 +226,45 @@ public class MultiplayerLeaderboard : MonoBehaviour {
               {
                   Debug.LogError("[MultiplayerPanel] Missing prefab");
               }
+        }
      
 
-        GameObject rowGMO6 = Object.Instantiate(prefab) as GameObject;
+        if (pos + 1 < lst.Count)
+        {
+            GameObject rowGMO6 = Object.Instantiate(prefab) as GameObject;
 
-        if (prefab != null)
-        {
-            prefab.transform.localScale = new Vector3(1, 1, 1);
-            rowGMO6.transform.localScale = new Vector3(1, 1, 1);
-            Text[] tmp = rowGMO6.GetComponentsInChildren<Text>();
-            foreach (Text txt in tmp)
+            if (prefab != null)
             {
-                Debug.Log("item" + txt);
-                Debug.Log("name:" + txt.name);
-                if (txt.name == "Nick")
+                prefab.transform.localScale = new Vector3(1, 1, 1);
+                rowGMO6.transform.localScale = new Vector3(1, 1, 1);
+                Text[] tmp = rowGMO6.GetComponentsInChildren<Text>();
+                foreach (Text txt in tmp)
                 {
-                    txt.text = (100 - pos - 1).ToString() + "." + lst[pos + 1].name;
-                    txt.color = Color.black;
+                    Debug.Log("item" + txt);
+                    Debug.Log("name:" + txt.name);
+                    if (txt.name == "Nick")
+                    {
+                        txt.text = (100 - pos - 1).ToString() + "." + lst[pos + 1].name;
+                        txt.color = Color.black;
+                    }
+                    if (txt.name == "Levels")
+                    {
+                        txt.text = lst[pos + 1].level.ToString();
+                        txt.color = Color.black;
+                    }
+                    if (txt.name == "Score")
+                    {
+                        txt.text = lst[pos + 1].score.ToString();
+                        txt.color = Color.black;
+                    }
+                    txt.transform.localScale = rowGMO6.transform.localScale = new Vector3(1f, 1f, 1f);
                 }
-                if (txt.name == "Levels")
-                {
-                    txt.text = lst[pos + 1].level.ToString();
-                    txt.color = Color.black;
-                }
-                if (txt.name == "Score")
-                {
-                    txt.text = lst[pos + 1].score.ToString();
-                    txt.color = Color.black;
-                }
-                txt.transform.localScale = rowGMO6.transform.localScale = new Vector3(1f, 1f, 1f);
+                rowGMO6.transform.SetParent(textTable.transform);
             }
-            rowGMO6.transform.SetParent(textTable.transform);
-        }
-        else
-        {
-            Debug.LogError("[MultiplayerPanel] Missing prefab");
+            else
+            {
+                Debug.LogError("[MultiplayerPanel] Missing prefab");
+            }
         }
 
         GameObject rowGMO7 = Object.Instantiate(prefab) as GameObject;
@@ -297,76 +302,82 @@ public class MultiplayerLeaderboard : MonoBehaviour {
         }
 
 
-        GameObject rowGMO8 = Object.Instantiate(prefab) as GameObject;
-
-        if (prefab != null)
+        if (pos - 1 >= 0)
         {
-            prefab.transform.localScale = new Vector3(1, 1, 1);
-            rowGMO8.transform.localScale = new Vector3(1, 1, 1);
-            Text[] tmp = rowGMO8.GetComponentsInChildren<Text>();
-            foreach (Text txt in tmp)
+            GameObject rowGMO8 = Object.Instantiate(prefab) as GameObject;
+
+            if (prefab != null)
             {
-                Debug.Log("item" + txt);
-                Debug.Log("name:" + txt.name);
-                if (txt.name == "Nick")
+                prefab.transform.localScale = new Vector3(1, 1, 1);
+                rowGMO8.transform.localScale = new Vector3(1, 1, 1);
+                Text[] tmp = rowGMO8.GetComponentsInChildren<Text>();
+                foreach (Text txt in tmp)
                 {
-                    // The rows below the player use pos - 1 and pos - 2, so their ranks are higher
-                    // numbers. With pos 40 this shows lst[39] as rank 61.
-                    txt.text = (100 - pos + 1).ToString() + "." + lst[pos - 1].name;
-                    txt.color = Color.black;
+                    Debug.Log("item" + txt);
+                    Debug.Log("name:" + txt.name);
+                    if (txt.name == "Nick")
+                    {
+                        // The rows below the player use pos - 1 and pos - 2, so their ranks are higher
+                        // numbers. With pos 40 this shows lst[39] as rank 61.
+                        txt.text = (100 - pos + 1).ToString() + "." + lst[pos - 1].name;
+                        txt.color = Color.black;
+                    }
+                    if (txt.name == "Levels")
+                    {
+                        txt.text = lst[pos - 1].level.ToString();
+                        txt.color = Color.black;
+                    }
+                    if (txt.name == "Score")
+                    {
+                        txt.text = lst[pos - 1].score.ToString();
+                        txt.color = Color.black;
+                    }
+                    txt.transform.localScale = rowGMO8.transform.localScale = new Vector3(1f, 1f, 1f);
                 }
-                if (txt.name == "Levels")
-                {
-                    txt.text = lst[pos - 1].level.ToString();
-                    txt.color = Color.black;
-                }
-                if (txt.name == "Score")
-                {
-                    txt.text = lst[pos - 1].score.ToString();
-                    txt.color = Color.black;
-                }
-                txt.transform.localScale = rowGMO8.transform.localScale = new Vector3(1f, 1f, 1f);
+                rowGMO8.transform.SetParent(textTable.transform);
             }
-            rowGMO8.transform.SetParent(textTable.transform);
-        }
-        else
-        {
-            Debug.LogError("[MultiplayerPanel] Missing prefab");
-        }
-
-        GameObject rowGMO9 = Object.Instantiate(prefab) as GameObject;
-
-        if (prefab != null)
-        {
-            prefab.transform.localScale = new Vector3(1, 1, 1);
-            rowGMO9.transform.localScale = new Vector3(1, 1, 1);
-            Text[] tmp = rowGMO9.GetComponentsInChildren<Text>();
-            foreach (Text txt in tmp)
+            else
             {
-                Debug.Log("item" + txt);
-                Debug.Log("name:" + txt.name);
-                if (txt.name == "Nick")
-                {
-                    txt.text = (100 - pos + 2).ToString() + "." + lst[pos - 2].name;
-                    txt.color = Color.black;
-                }
-                if (txt.name == "Levels")
-                {
-                    txt.text = lst[pos - 2].level.ToString();
-                    txt.color = Color.black;
-                }
-                if (txt.name == "Score")
-                {
-                    txt.text = lst[pos - 2].score.ToString();
-                    txt.color = Color.black;
-                }
-                txt.transform.localScale = rowGMO9.transform.localScale = new Vector3(1f, 1f, 1f);
+                Debug.LogError("[MultiplayerPanel] Missing prefab");
             }
-            rowGMO9.transform.SetParent(textTable.transform);
         }
-        else
+
+        if (pos - 2 >= 0)
         {
-            Debug.LogError("[MultiplayerPanel] Missing prefab");
+            GameObject rowGMO9 = Object.Instantiate(prefab) as GameObject;
+
+            if (prefab != null)
+            {
+                prefab.transform.localScale = new Vector3(1, 1, 1);
+                rowGMO9.transform.localScale = new Vector3(1, 1, 1);
+                Text[] tmp = rowGMO9.GetComponentsInChildren<Text>();
+                foreach (Text txt in tmp)
+                {
+                    Debug.Log("item" + txt);
+                    Debug.Log("name:" + txt.name);
+                    if (txt.name == "Nick")
+                    {
+                        txt.text = (100 - pos + 2).ToString() + "." + lst[pos - 2].name;
+                        txt.color = Color.black;
+                    }
+                    if (txt.name == "Levels")
+                    {
+                        txt.text = lst[pos - 2].level.ToString();
+                        txt.color = Color.black;
+                    }
+                    if (txt.name == "Score")
+                    {
+                        txt.text = lst[pos - 2].score.ToString();
+                        txt.color = Color.black;
+                    }
+                    txt.transform.localScale = rowGMO9.transform.localScale = new Vector3(1f, 1f, 1f);
+                }
+                rowGMO9.transform.SetParent(textTable.transform);
+            }
+            else
+            {
+                Debug.LogError("[MultiplayerPanel] Missing prefab");
+            }
         }
         // SetParent keeps the world transform by default, so a reparented row's local scale can
         // differ from 1. This pass resets the scale, but only on direct children of this object.

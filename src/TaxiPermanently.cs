@@ -43,8 +43,11 @@ public class TaxiPermanently : MonoBehaviour
 
     private void OnDisable()
     {
-        CarEnterBtn.inst.OnGetInTheCar.RemoveListener(OnGetInTheCar);
-        CarEnterBtn.inst.OnGetOutTheCar.RemoveListener(OnGetOutTheCar);
+        if (carEnterBtn)
+        {
+            carEnterBtn.OnGetInTheCar.RemoveListener(OnGetInTheCar);
+            carEnterBtn.OnGetOutTheCar.RemoveListener(OnGetOutTheCar);
+        }
     }
 
     void Update()
@@ -74,9 +77,11 @@ public class TaxiPermanently : MonoBehaviour
             return;
         }
 
+        // A killed passenger is replaced by a new one after delayNextCar seconds.
         if (passenger_charLige.lifes <= 0)
         {
             indexPosition = 0;
+            isWaitNextCar = true;
             return;
         }
 

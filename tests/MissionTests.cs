@@ -187,6 +187,13 @@ public class MissionTests
         Assert.Null(GameObject.Find("CutSceneUI(Clone)"));
         Assert.True(prop);
         Assert.Null(prop.transform.parent);
+
+        GameMenu.Instance = null;
+        QuestSystem.inst = null;
+        var bare = Make("BareScene", null, typeof(CatSceneLife));
+        bare.GetComponent<CatSceneLife>().timeLife = 1;
+        Run(1.5f);
+        Assert.False(bare);
     }
 
     [Fact]

@@ -259,6 +259,12 @@ public class NpcCarTests
         Assert.NotEqual(passenger, next.gameObject);
         Assert.Equal(X(-20), next.transform.position);
         Assert.Equal(next.transform, Object.FindObjectOfType<MiniMapMark>().target);
+
+        next.GetComponent<CharLife>().SetDamage(100, 1);
+        Run(2.3f);
+        var another = Object.FindObjectsOfType<AIChar>().Last();
+        Assert.NotEqual(passenger, another.gameObject);
+        Assert.Equal(another.transform, Object.FindObjectOfType<MiniMapMark>().target);
     }
 
     [Fact]

@@ -133,12 +133,18 @@ public class ScreenTests
     }
 
     [Fact]
-    public void LeaderboardKeepsTwoRowsBelowTheLowestPlayer()
+    public void LeaderboardLeavesOutNeighboursPastEitherEndOfTheList()
     {
         var table = Leaderboard();
+        Assert.Equal(7, table.transform.childCount);
+        Assert.Equal("<color=\"red\">100.Player</color>", Nick(table, 6));
 
-        Assert.Equal(9, table.transform.childCount);
-        Assert.Equal("100." + Multiplayer.Users.Instance.currentUsers[0].name, Nick(table, 8));
+        New();
+        AchievementsManager.AddXP(50000);
+        table = Leaderboard();
+        Assert.Equal(7, table.transform.childCount);
+        Assert.Equal("<color=\"lime\">1.Player</color>", Nick(table, 0));
+        Assert.Equal("<color=\"red\">1.Player</color>", Nick(table, 4));
     }
 
     [Fact]
