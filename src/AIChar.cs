@@ -18,7 +18,7 @@ public class AIChar : MonoBehaviour
         target = pos;
     }
 
-    public void SetAttakedTarged(Transform attakedTarget)
+    public void SetAttakedTarget(Transform attakedTarget)
     {
         target_for_attake = attakedTarget;
     }

@@ -20,14 +20,14 @@ public class AutoCharSwitcher : MonoBehaviour
 
     Transform player;
 
-    int switchPyQuestProgress = 3;
+    int switchByQuestProgress = 3;
 
     // Update is called once per frame
     void Update()
     {
         // Switch sets the ID to 1, so this condition fails afterwards and the swap happens only
         // once.
-        if (GTAQuestSystem.inst.GetProgerss() >= switchPyQuestProgress && MainCharacter.StaticParams.GetCharID() == 0)
+        if (GTAQuestSystem.inst.GetProgress() >= switchByQuestProgress && MainCharacter.StaticParams.GetCharID() == 0)
             Switch();
     }
 

@@ -70,17 +70,17 @@ public class BaseQuest : MonoBehaviour
     /// Reports the result first, then pays gold and XP only on success. Destroy is deferred to
     /// frame end, so the reward code below still runs.
     /// </summary>
-    public void Completed(bool vol)
+    public void Completed(bool result)
     {
         if (GTAQuestSystem.GetCurrentNumberQuest() == 0)
         {
             MediatorUnityAnalytics.TimeCompletionOfTheFirstQuest((int)Time.unscaledTime - TimeStartQuest);
         }
 
-        GTAQuestSystem.inst.QuestCompletedInter(vol);
+        GTAQuestSystem.inst.QuestCompletedInter(result);
         Destroy(this.gameObject);
 
-        if (vol)
+        if (result)
         {
             AchievementsManager.AddGold(gold);
             if (xp > 0) AchievementsManager.AddXP(xp);

@@ -8,7 +8,7 @@ public class CinimaJob : MonoBehaviour
         {
             // Only triggers enabled before this job is enabled get the listener; later ones are
             // not subscribed.
-            trigger.OnShowCinima.AddListener(OnShowCinimа);
+            trigger.OnShowCinima.AddListener(OnShowCinima);
         }
     }
 
@@ -16,11 +16,11 @@ public class CinimaJob : MonoBehaviour
     {
         foreach (CinimaTrigger trigger in CinimaTrigger.listCinimas)
         {
-            trigger.OnShowCinima.RemoveListener(OnShowCinimа);
+            trigger.OnShowCinima.RemoveListener(OnShowCinima);
         }
     }
 
-    void OnShowCinimа()
+    void OnShowCinima()
     {
         // Completes the quest on this object, or else on a parent; one of them must have a
         // BaseQuest.

@@ -7,8 +7,8 @@ public class DamageArea : MonoBehaviour
 
     private void OnTriggerStay(Collider col)
     {
-        var dam = col.GetComponent<CharLife>();
-        if (dam)
-            dam.SetDamage(damage * Time.deltaTime, 1f);
+        var charLife = col.GetComponent<CharLife>();
+        if (charLife)
+            charLife.SetDamage(damage * Time.deltaTime, 1f);
     }
 }

@@ -32,7 +32,7 @@ public class GTAQuestSystem : MonoBehaviour
 
     void StartQuest()
     {
-        int progress = GetProgerss();
+        int progress = GetProgress();
         if (progress < quests.Length)
         {
             questEnded = false;
@@ -50,7 +50,7 @@ public class GTAQuestSystem : MonoBehaviour
         questEnded = true;
 
         if (result)
-            PlayerPrefs.SetInt("QuestProgress", GetProgerss() + 1);
+            PlayerPrefs.SetInt("QuestProgress", GetProgress() + 1);
         if (OnQuestCompleted != null)
             OnQuestCompleted(result);
     }
@@ -60,7 +60,7 @@ public class GTAQuestSystem : MonoBehaviour
         return PlayerPrefs.GetInt("QuestProgress", 0);
     }
 
-    public int GetProgerss()
+    public int GetProgress()
     {
         return GetCurrentNumberQuest();
     }

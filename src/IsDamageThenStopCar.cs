@@ -78,7 +78,7 @@ public class IsDamageThenStopCar : MonoBehaviour
 
                     AIChar ai = npc.GetComponent<AIChar>();
                     ai.SpeedCharacter = 1;
-                    ai.SetAttakedTarged(CharParameters.inst.transform);
+                    ai.SetAttakedTarget(CharParameters.inst.transform);
                 }
             }
 

@@ -83,7 +83,7 @@ public class KillEnemiesJob : MonoBehaviour
                 for (int i = 0; i < enems.Length; i++)
                 {
                     if (enems[i] && enems[i].GetComponent<AIChar>())
-                        enems[i].GetComponent<AIChar>().SetAttakedTarged(player);
+                        enems[i].GetComponent<AIChar>().SetAttakedTarget(player);
                 }
                 init = true;
             }

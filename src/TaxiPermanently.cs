@@ -4,7 +4,7 @@ using UnityEngine.Events;
 public class TaxiPermanently : MonoBehaviour
 {
     private STAGE_QUEST stageQuest;
-    private CharLife passenger_charLige;
+    private CharLife passenger_charLife;
     private CarLife passenger_Car;
     private Transform tr_playerCar;
     private Transform tr_passenger;
@@ -78,7 +78,7 @@ public class TaxiPermanently : MonoBehaviour
         }
 
         // A killed passenger is replaced by a new one after delayNextCar seconds.
-        if (passenger_charLige.lifes <= 0)
+        if (passenger_charLife.lifes <= 0)
         {
             indexPosition = 0;
             isWaitNextCar = true;
@@ -194,7 +194,7 @@ public class TaxiPermanently : MonoBehaviour
 
         // A new random passenger is spawned at the start point for each fare.
         GameObject spawnedHuman = SpawnHuman(positions[indexPosition].startPosition.transform.position);
-        passenger_charLige = spawnedHuman.GetComponent<CharLife>();
+        passenger_charLife = spawnedHuman.GetComponent<CharLife>();
         tr_passenger = spawnedHuman.transform;
         botAIChar = spawnedHuman.GetComponent<AIChar>();
 
