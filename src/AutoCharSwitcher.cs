@@ -9,10 +9,10 @@ public class AutoCharSwitcher : MonoBehaviour
         inst = this;
 
         if (MainCharacter.StaticParams.GetCharID() == 1)
-            player = (Transform)Instantiate (NpcAsset.Instance.GetExactNpc("Player2"), transform.position, transform.rotation);
+            player = Instantiate (NpcAsset.Instance.GetExactNpc("Player2"), transform.position, transform.rotation);
         else
         {
-            player = (Transform)Instantiate (NpcAsset.Instance.GetExactNpc("Player"), transform.position, transform.rotation);
+            player = Instantiate (NpcAsset.Instance.GetExactNpc("Player"), transform.position, transform.rotation);
             // Any ID other than 1 is stored as 0, so the check in Update can match it.
             MainCharacter.StaticParams.SetCharID (0);
         }
@@ -38,7 +38,7 @@ public class AutoCharSwitcher : MonoBehaviour
 
         Destroy (player.gameObject);
 
-        player = (Transform)Instantiate (NpcAsset.Instance.GetExactNpc("Player2"), pos, rot);
+        player = Instantiate (NpcAsset.Instance.GetExactNpc("Player2"), pos, rot);
         MainCharacter.StaticParams.SetCharID (1);
     }
 }

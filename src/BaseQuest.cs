@@ -89,7 +89,7 @@ public class BaseQuest : MonoBehaviour
             {
                 // The ending screen is stretched to fill the user panel: unit scale and zero
                 // offsets.
-                Transform inst = Instantiate(endingComix) as Transform;
+                Transform inst = Instantiate(endingComix);
 
                 inst.SetParent(GameMenu.Instance.userPanel.transform);
                 inst.GetComponent<RectTransform>().localScale = Vector3.one;

@@ -46,7 +46,7 @@ public class ComixScript : MonoBehaviour
     {
         // The saved flag is stored as an int because PlayerPrefs has no bool; 1 means already
         // shown.
-        comixShown = PlayerPrefs.GetInt("ComisShown", 0) == 1 ? true : false;
+        comixShown = PlayerPrefs.GetInt("ComisShown", 0) == 1;
 
     }
 

@@ -73,7 +73,7 @@ public class IsDamageThenStopCar : MonoBehaviour
                     Vector3 pos = transform.root.position;
                     // Spawns the NPC one unit to the car's left or right, about even odds.
                     Vector3 newPos = pos + (Random.Range(0, 100) > 50 ? transform.root.right : -transform.root.right);
-                    GameObject npc = Instantiate(goPrefabNPS) as GameObject;
+                    GameObject npc = Instantiate(goPrefabNPS);
                     npc.transform.position = newPos;
 
                     AIChar ai = npc.GetComponent<AIChar>();

@@ -30,7 +30,7 @@ public class IsDieThenQuestFail : MonoBehaviour
             enabled = false;
         }
 
-        if ((carLife) && carLife.Lifes <= 0)
+        if (carLife && carLife.Lifes <= 0)
         {
             GTAQuestSystem.inst.curQuest.Completed(false);
 

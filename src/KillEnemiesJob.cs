@@ -47,7 +47,7 @@ public class KillEnemiesJob : MonoBehaviour
 				{
 					// Spawn and walk target are both random within 5 units on each axis of this
 					// object.
-					enems[i] = Instantiate(NpcAsset.Instance.GetRandomNpc(enemyItems.npcType), transform.position + Vector3.forward * Random.Range(-5f, 5f) + Vector3.right * Random.Range(-5f, 5f), new Quaternion()) as Transform;
+					enems[i] = Instantiate(NpcAsset.Instance.GetRandomNpc(enemyItems.npcType), transform.position + Vector3.forward * Random.Range(-5f, 5f) + Vector3.right * Random.Range(-5f, 5f), new Quaternion());
 					enems[i].GetComponent<AIChar>().SetTarget(transform.position + Vector3.forward * Random.Range(-5f, 5f) + Vector3.right * Random.Range(-5f, 5f));
 				}
 				prevNpcTypesCount+=count;
@@ -57,7 +57,7 @@ public class KillEnemiesJob : MonoBehaviour
 			{
 				for (int i = prevNpcTypesCount; i < prevNpcTypesCount + count; i++)
 				{
-					enems[i] = Instantiate(NpcAsset.Instance.GetExactNpc(enemyItems.keyName), transform.position + Vector3.forward * Random.Range(-5f, 5f) + Vector3.right * Random.Range(-5f, 5f), new Quaternion()) as Transform;
+					enems[i] = Instantiate(NpcAsset.Instance.GetExactNpc(enemyItems.keyName), transform.position + Vector3.forward * Random.Range(-5f, 5f) + Vector3.right * Random.Range(-5f, 5f), new Quaternion());
 					enems[i].GetComponent<AIChar>().SetTarget(transform.position + Vector3.forward * Random.Range(-5f, 5f) + Vector3.right * Random.Range(-5f, 5f));
 				}
 				prevNpcTypesCount+=count;

@@ -37,7 +37,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
         // Resources.Load returns null when no asset named LineLeaderBoard exists under a Resources
         // folder, and so does the cast when the asset is not a GameObject.
         GameObject prefab = Resources.Load("LineLeaderBoard") as GameObject;
-        GameObject rowGMO = Object.Instantiate(prefab) as GameObject;
+        GameObject rowGMO = Object.Instantiate(prefab);
 
         if (prefab != null)
         {
@@ -77,7 +77,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
         {
             Debug.LogError("[MultiplayerPanel] Missing prefab");
         }
-        GameObject rowGMO2 = Object.Instantiate(prefab) as GameObject;
+        GameObject rowGMO2 = Object.Instantiate(prefab);
 
         if (prefab != null)
         {
@@ -109,7 +109,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
             Debug.LogError("[MultiplayerPanel] Missing prefab");
         }
 
-        GameObject rowGMO3 = Object.Instantiate(prefab) as GameObject;
+        GameObject rowGMO3 = Object.Instantiate(prefab);
 
         if (prefab != null)
         {
@@ -147,7 +147,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
         }
 
 
-        GameObject rowGMO4 = Object.Instantiate(prefab) as GameObject;
+        GameObject rowGMO4 = Object.Instantiate(prefab);
 
         if (prefab != null)
         {
@@ -189,7 +189,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (pos + 2 < lst.Count)
         {
-              GameObject rowGMO5 = Object.Instantiate(prefab) as GameObject;
+              GameObject rowGMO5 = Object.Instantiate(prefab);
 
               if (prefab != null)
               {
@@ -231,7 +231,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (pos + 1 < lst.Count)
         {
-            GameObject rowGMO6 = Object.Instantiate(prefab) as GameObject;
+            GameObject rowGMO6 = Object.Instantiate(prefab);
 
             if (prefab != null)
             {
@@ -267,7 +267,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
             }
         }
 
-        GameObject rowGMO7 = Object.Instantiate(prefab) as GameObject;
+        GameObject rowGMO7 = Object.Instantiate(prefab);
 
         if (prefab != null)
         {
@@ -304,7 +304,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (pos - 1 >= 0)
         {
-            GameObject rowGMO8 = Object.Instantiate(prefab) as GameObject;
+            GameObject rowGMO8 = Object.Instantiate(prefab);
 
             if (prefab != null)
             {
@@ -344,7 +344,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (pos - 2 >= 0)
         {
-            GameObject rowGMO9 = Object.Instantiate(prefab) as GameObject;
+            GameObject rowGMO9 = Object.Instantiate(prefab);
 
             if (prefab != null)
             {
