@@ -41,8 +41,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (prefab != null)
         {
-            prefab.transform.localScale = new Vector3(1, 1, 1);
-            rowGMO.transform.localScale = new Vector3(1, 1, 1);
+            prefab.transform.localScale = Vector3.one;
+            rowGMO.transform.localScale = Vector3.one;
             Text[] tmp = rowGMO.GetComponentsInChildren<Text>();
             foreach (Text txt in tmp)
             {
@@ -67,7 +67,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                 }
                 // The chained assignment sets both this Text and the whole row to unit scale on
                 // every pass of the loop.
-                txt.transform.localScale = rowGMO.transform.localScale = new Vector3(1f, 1f, 1f);
+                txt.transform.localScale = rowGMO.transform.localScale = Vector3.one;
             }
             // SetParent appends the row as the last child. The order of these blocks is therefore
             // the order of rows in the table: top three, gap, two above, the player, two below.
@@ -81,8 +81,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (prefab != null)
         {
-            prefab.transform.localScale = new Vector3(1, 1, 1);
-            rowGMO2.transform.localScale = new Vector3(1, 1, 1);
+            prefab.transform.localScale = Vector3.one;
+            rowGMO2.transform.localScale = Vector3.one;
             Text[] tmp = rowGMO2.GetComponentsInChildren<Text>();
             foreach (Text txt in tmp)
             {
@@ -100,7 +100,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                 {
                     txt.text = "<color=\"green\">" + lst[startPos - 2].score + "</color>";
                 }
-                txt.transform.localScale = rowGMO2.transform.localScale = new Vector3(1f, 1f, 1f);
+                txt.transform.localScale = rowGMO2.transform.localScale = Vector3.one;
             }
             rowGMO2.transform.SetParent(textTable.transform);
         }
@@ -113,8 +113,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (prefab != null)
         {
-            prefab.transform.localScale = new Vector3(1, 1, 1);
-            rowGMO3.transform.localScale = new Vector3(1, 1, 1);
+            prefab.transform.localScale = Vector3.one;
+            rowGMO3.transform.localScale = Vector3.one;
             Text[] tmp = rowGMO3.GetComponentsInChildren<Text>();
             foreach (Text txt in tmp)
             {
@@ -137,7 +137,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                     txt.text = lst[startPos - 3].score.ToString();
                     txt.color = Color.black;
                 }
-                txt.transform.localScale = rowGMO3.transform.localScale = new Vector3(1f, 1f, 1f);
+                txt.transform.localScale = rowGMO3.transform.localScale = Vector3.one;
             }
             rowGMO3.transform.SetParent(textTable.transform);
         }
@@ -151,8 +151,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (prefab != null)
         {
-            prefab.transform.localScale = new Vector3(1, 1, 1);
-            rowGMO4.transform.localScale = new Vector3(1, 1, 1);
+            prefab.transform.localScale = Vector3.one;
+            rowGMO4.transform.localScale = Vector3.one;
             Text[] tmp = rowGMO4.GetComponentsInChildren<Text>();
             foreach (Text txt in tmp)
             {
@@ -178,7 +178,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                     txt.text = string.Empty;
                     txt.color = Color.black;
                 }
-                txt.transform.localScale = rowGMO4.transform.localScale = new Vector3(1f, 1f, 1f);
+                txt.transform.localScale = rowGMO4.transform.localScale = Vector3.one;
             }
             rowGMO4.transform.SetParent(textTable.transform);
         }
@@ -193,8 +193,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
               if (prefab != null)
               {
-                  prefab.transform.localScale = new Vector3(1, 1, 1);
-                  rowGMO5.transform.localScale = new Vector3(1, 1, 1);
+                  prefab.transform.localScale = Vector3.one;
+                  rowGMO5.transform.localScale = Vector3.one;
                   Text[] tmp = rowGMO5.GetComponentsInChildren<Text>();
                   foreach (Text txt in tmp)
                   {
@@ -202,10 +202,10 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                       Debug.Log("name:" + txt.name);
                       if (txt.name == "Nick")
                       {
-                          // The list runs from lowest to highest rank, so the rank shown is 100
+                          // The list runs from lowest to highest rank, so the rank shown is startPos
                           // minus the index. With pos 40 the player is rank 60, and this row shows
                           // lst[42] as rank 58.
-                          txt.text = (100 - pos - 2).ToString() + "." + lst[pos + 2].name;
+                          txt.text = (startPos - pos - 2).ToString() + "." + lst[pos + 2].name;
                           txt.color = Color.black;
                       }
                       if (txt.name == "Levels")
@@ -218,7 +218,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                           txt.text = lst[pos + 2].score.ToString();
                           txt.color = Color.black;
                       }
-                      txt.transform.localScale = rowGMO5.transform.localScale = new Vector3(1f, 1f, 1f);
+                      txt.transform.localScale = rowGMO5.transform.localScale = Vector3.one;
                   }
                  rowGMO5.transform.SetParent(textTable.transform);
               }
@@ -235,8 +235,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
             if (prefab != null)
             {
-                prefab.transform.localScale = new Vector3(1, 1, 1);
-                rowGMO6.transform.localScale = new Vector3(1, 1, 1);
+                prefab.transform.localScale = Vector3.one;
+                rowGMO6.transform.localScale = Vector3.one;
                 Text[] tmp = rowGMO6.GetComponentsInChildren<Text>();
                 foreach (Text txt in tmp)
                 {
@@ -244,7 +244,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                     Debug.Log("name:" + txt.name);
                     if (txt.name == "Nick")
                     {
-                        txt.text = (100 - pos - 1).ToString() + "." + lst[pos + 1].name;
+                        txt.text = (startPos - pos - 1).ToString() + "." + lst[pos + 1].name;
                         txt.color = Color.black;
                     }
                     if (txt.name == "Levels")
@@ -257,7 +257,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                         txt.text = lst[pos + 1].score.ToString();
                         txt.color = Color.black;
                     }
-                    txt.transform.localScale = rowGMO6.transform.localScale = new Vector3(1f, 1f, 1f);
+                    txt.transform.localScale = rowGMO6.transform.localScale = Vector3.one;
                 }
                 rowGMO6.transform.SetParent(textTable.transform);
             }
@@ -271,8 +271,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
         if (prefab != null)
         {
-            prefab.transform.localScale = new Vector3(1, 1, 1);
-            rowGMO7.transform.localScale = new Vector3(1, 1, 1);
+            prefab.transform.localScale = Vector3.one;
+            rowGMO7.transform.localScale = Vector3.one;
             Text[] tmp = rowGMO7.GetComponentsInChildren<Text>();
             foreach (Text txt in tmp)
             {
@@ -282,7 +282,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                 {
                     // The player's own row takes its nickname, level and score from the Users
                     // statics rather than from lst[pos]. Only the rank comes from pos.
-                    txt.text = "<color=\"red\">" + (100 - pos).ToString() + "." + nickiRealUser + "</color>";
+                    txt.text = "<color=\"red\">" + (startPos - pos).ToString() + "." + nickiRealUser + "</color>";
                 }
                 if (txt.name == "Levels")
                 {
@@ -292,7 +292,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                 {
                     txt.text = "<color=\"red\">" + scoreRealUser.ToString() + "</color>";
                 }
-                txt.transform.localScale = rowGMO7.transform.localScale = new Vector3(1f, 1f, 1f);
+                txt.transform.localScale = rowGMO7.transform.localScale = Vector3.one;
             }
             rowGMO7.transform.SetParent(textTable.transform);
         }
@@ -308,8 +308,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
             if (prefab != null)
             {
-                prefab.transform.localScale = new Vector3(1, 1, 1);
-                rowGMO8.transform.localScale = new Vector3(1, 1, 1);
+                prefab.transform.localScale = Vector3.one;
+                rowGMO8.transform.localScale = Vector3.one;
                 Text[] tmp = rowGMO8.GetComponentsInChildren<Text>();
                 foreach (Text txt in tmp)
                 {
@@ -319,7 +319,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                     {
                         // The rows below the player use pos - 1 and pos - 2, so their ranks are higher
                         // numbers. With pos 40 this shows lst[39] as rank 61.
-                        txt.text = (100 - pos + 1).ToString() + "." + lst[pos - 1].name;
+                        txt.text = (startPos - pos + 1).ToString() + "." + lst[pos - 1].name;
                         txt.color = Color.black;
                     }
                     if (txt.name == "Levels")
@@ -332,7 +332,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                         txt.text = lst[pos - 1].score.ToString();
                         txt.color = Color.black;
                     }
-                    txt.transform.localScale = rowGMO8.transform.localScale = new Vector3(1f, 1f, 1f);
+                    txt.transform.localScale = rowGMO8.transform.localScale = Vector3.one;
                 }
                 rowGMO8.transform.SetParent(textTable.transform);
             }
@@ -348,8 +348,8 @@ public class MultiplayerLeaderboard : MonoBehaviour {
 
             if (prefab != null)
             {
-                prefab.transform.localScale = new Vector3(1, 1, 1);
-                rowGMO9.transform.localScale = new Vector3(1, 1, 1);
+                prefab.transform.localScale = Vector3.one;
+                rowGMO9.transform.localScale = Vector3.one;
                 Text[] tmp = rowGMO9.GetComponentsInChildren<Text>();
                 foreach (Text txt in tmp)
                 {
@@ -357,7 +357,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                     Debug.Log("name:" + txt.name);
                     if (txt.name == "Nick")
                     {
-                        txt.text = (100 - pos + 2).ToString() + "." + lst[pos - 2].name;
+                        txt.text = (startPos - pos + 2).ToString() + "." + lst[pos - 2].name;
                         txt.color = Color.black;
                     }
                     if (txt.name == "Levels")
@@ -370,7 +370,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
                         txt.text = lst[pos - 2].score.ToString();
                         txt.color = Color.black;
                     }
-                    txt.transform.localScale = rowGMO9.transform.localScale = new Vector3(1f, 1f, 1f);
+                    txt.transform.localScale = rowGMO9.transform.localScale = Vector3.one;
                 }
                 rowGMO9.transform.SetParent(textTable.transform);
             }
@@ -383,7 +383,7 @@ public class MultiplayerLeaderboard : MonoBehaviour {
         // differ from 1. This pass resets the scale, but only on direct children of this object.
         for (int i = 0; i < gameObject.transform.childCount; i++)
         {
-            gameObject.transform.GetChild(i).localScale = new Vector3(1, 1, 1);
+            gameObject.transform.GetChild(i).localScale = Vector3.one;
         }
     }
     private string GenSeparator(int count) 
