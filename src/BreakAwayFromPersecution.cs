@@ -21,7 +21,7 @@ public class BreakAwayFromPersecution : MonoBehaviour
         slider = dialogWin.GetComponentInChildren<Slider>();
         slider.maxValue = distanceToEscape;
         // The pursuing car spawns at the camera position minus offset.
-        transform.position = target.transform.position - offset;
+        transform.position = target.position - offset;
     }
 
     // Update is called once per frame
@@ -39,7 +39,7 @@ public class BreakAwayFromPersecution : MonoBehaviour
     {
         if (CharParameters.inst.gameObject.activeSelf)
         {
-            target = CharParameters.inst.gameObject.transform;
+            target = CharParameters.inst.transform;
         }
         else if (Camera.main.transform.root.GetComponent<RCC_Camera>().playerCar)
         {
@@ -55,7 +55,7 @@ public class BreakAwayFromPersecution : MonoBehaviour
     {
         if (target)
         {
-            value = (transform.position - target.transform.position).magnitude;
+            value = (transform.position - target.position).magnitude;
             slider.value = value;
         }
         // The quest completes once the distance goes past distanceToEscape, the slider maximum.

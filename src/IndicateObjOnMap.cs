@@ -46,7 +46,5 @@ public class IndicateObjOnMap : MonoBehaviour
 				return;
 			}
 		}
-
-		return;
 	}
 }

@@ -381,9 +381,9 @@ public class MultiplayerLeaderboard : MonoBehaviour {
         }
         // SetParent keeps the world transform by default, so a reparented row's local scale can
         // differ from 1. This pass resets the scale, but only on direct children of this object.
-        for (int i = 0; i < gameObject.transform.childCount; i++)
+        for (int i = 0; i < transform.childCount; i++)
         {
-            gameObject.transform.GetChild(i).localScale = Vector3.one;
+            transform.GetChild(i).localScale = Vector3.one;
         }
     }
     private string GenSeparator(int count) 

@@ -208,7 +208,7 @@ public class TaxiPermanently : MonoBehaviour
         // Random.Range(0, 100) gives 0 to 99; values above 50 (51..99) put the passenger on the
         // right, the rest on the left.
         float side = (Random.Range(0, 100) > 50) ? 1 : -1;
-        tr_passenger.transform.position = new Ray(pos, tr_playerCar.right).GetPoint(1.5f * side);
+        tr_passenger.position = new Ray(pos, tr_playerCar.right).GetPoint(1.5f * side);
         tr_passenger.gameObject.SetActive(true);
     }
 
